@@ -176,6 +176,8 @@ public class DressUp : BaseMenu
     // Use this for initialization
     void Start()
     {
+        // InteractableItem reads the level name from GameManager.
+        GameManager.Instance.currentLevelName = currentLevelName;
         // The date level skips the start popup and never shows the hair arrow hint. Only its voice
         // line plays.
         if (GameManager.Instance.currentState == GameManager.GameState.DressUpForDate)

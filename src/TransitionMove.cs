@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TransitionMove : Transition
+{
+    protected override void Apply(Vector3 value)
+    {
+        transform.localPosition = value;
+    }
+}
