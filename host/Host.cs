@@ -112,6 +112,8 @@ public static class Host
                 Item(miniGame.gameObject, "Item" + (i + 1), Action.SimpleDragDrop, Part("Spot" + (i + 1), miniGame.transform), miniGame.hiddenItems[i]);
         }
 
+        foreach (InteractableItem item in Resources.FindObjectsOfTypeAll<InteractableItem>())
+            Fill(item);
         menuManager.menuPrefabs = menus.ToArray();
     }
 
@@ -128,7 +130,6 @@ public static class Host
         hair.barFiller = Make("HairBar", dressUp.transform, false);
         Make("HairBarFill", hair.barFiller.transform).AddComponent<Image>().fillAmount = 0;
         hair.timeToCompleteRubbing = 3;
-        Fill(hair);
         Fill(dressUp, "hair", "dresses", "shoes", "soundBtn", "startPopup", "popupTextLabel", "sideMenuMain", "tasklistButton");
         dressUp.soundBtn.sprite = dressUp.soundOnSprite;
     }
@@ -162,8 +163,6 @@ public static class Host
         item.actionOnItem = action;
         item.itemDropBase = dropBase;
         item.itemActiveOnCollision = activeOnCollision;
-        if (action != Action.DragRubExit)
-            Fill(item);
         return item;
     }
 

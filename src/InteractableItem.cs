@@ -517,8 +517,8 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             if (GameManager.Instance.currentLevelName == "Firstlevel")
             {
                 gameObject.GetComponent<TransitionRotate>().playForward();
-                // Deactivating this object makes Unity skip pending Invoke calls on it, so a
-                // WaitForDeactive scheduled right after may not run.
+                // Invoke calls still run on an inactive object, so WaitForDeactive runs after the
+                // item is hidden.
                 gameObject.SetActive(false);
                 SoundManager.Instance.Play_OneShot(SoundManager.Instance.sparkles);
                 GameManager.Instance.particle();

@@ -208,12 +208,13 @@ namespace UnityEngine
         /// <summary>Calls a message method by name, private ones too, as Unity does. False when there is none.</summary>
         internal bool Send(string methodName, object value)
         {
-            if (!methods.TryGetValue((GetType(), methodName), out MethodInfo method))
+            int arity = value == null ? 0 : 1;
+            if (!methods.TryGetValue((GetType(), methodName + arity), out MethodInfo method))
             {
                 for (Type t = GetType(); method == null && t != typeof(MonoBehaviour); t = t.BaseType)
                     method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
-                methods[(GetType(), methodName)] = method;
+                        .Where(m => m.Name == methodName && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length != arity).FirstOrDefault();
+                methods[(GetType(), methodName + arity)] = method;
             }
             if (method == null)
                 return false;
