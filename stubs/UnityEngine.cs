@@ -76,12 +76,7 @@ namespace UnityEngine
                 go.transform.parent.children.Remove(go.transform);
             go.transform.parent = null;
             foreach (GameObject g in go.Tree())
-            {
-                GameObject.all.Remove(g);
-                g.destroyed = true;
-                foreach (Component c in g.components)
-                    c.destroyed = true;
-            }
+                g.Forget();
         }
     }
 
@@ -116,18 +111,17 @@ namespace UnityEngine
         internal void Activated(bool now)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
-            {
-                if (now && !b.awoken)
-                {
-                    b.awoken = true;
-                    b.Send("Awake", null);
-                }
-                if (b.enabled)
-                    b.Send(now ? "OnEnable" : "OnDisable", null);
-            }
+                b.Activated(now);
             foreach (Transform child in transform.children.ToList())
                 if (child.gameObject.active)
                     child.gameObject.Activated(now);
+        }
+
+        internal void Forget()
+        {
+            all.Remove(this);
+            destroyed = true;
+            components.ForEach(c => c.destroyed = true);
         }
 
         internal IEnumerable<GameObject> Tree()
@@ -165,11 +159,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour b && activeInHierarchy)
-            {
-                b.awoken = true;
-                b.Send("Awake", null);
-                b.Send("OnEnable", null);
-            }
+                b.Activated(true);
             return c;
         }
 
@@ -203,6 +193,17 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
+
+        internal void Activated(bool now)
+        {
+            if (now && !awoken)
+            {
+                awoken = true;
+                Send("Awake", null);
+            }
+            if (enabled)
+                Send(now ? "OnEnable" : "OnDisable", null);
+        }
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Calls a message method by name, private ones too, as Unity does. False when there is none.</summary>
@@ -232,7 +233,7 @@ namespace UnityEngine
             return true;
         }
 
-        public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeatRate = -1 }); }
+        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeatRate = repeatRate }); }
 
@@ -293,12 +294,7 @@ namespace UnityEngine
         /// <summary>Forgets the whole world, as a fresh start of the game would.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in GameObject.all)
-            {
-                g.destroyed = true;
-                g.components.ForEach(c => c.destroyed = true);
-            }
-            GameObject.all.Clear();
+            GameObject.all.ToList().ForEach(g => g.Forget());
             invokes.Clear();
             Time.time = 0;
             PlayerPrefs.prefs.Clear();
