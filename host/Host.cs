@@ -129,7 +129,8 @@ public static class Host
         hair.itemToRub = Part("Head", dressUp.transform);
         hair.barFiller = Make("HairBar", dressUp.transform, false);
         Make("HairBarFill", hair.barFiller.transform).AddComponent<Image>().fillAmount = 0;
-        hair.timeToCompleteRubbing = 3;
+        // The fill step's interval: a call a frame fills the bar's 143 steps in about 3 seconds.
+        hair.timeToCompleteRubbing = 0.02f;
         Fill(dressUp, "hair", "dresses", "shoes", "soundBtn", "startPopup", "popupTextLabel", "sideMenuMain", "tasklistButton");
         dressUp.soundBtn.sprite = dressUp.soundOnSprite;
     }

@@ -41,7 +41,7 @@ public class AdmobMethods : BaseAdNetwork
                 this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, position);
                 this.bannerView.OnAdLoaded += new EventHandler<EventArgs>(this.HandleAdLoaded);
                 this.bannerView.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(this.HandleAdFailedToLoad);
-                this.bannerView.OnAdLoaded += new EventHandler<EventArgs>(this.HandleAdOpened);
+                this.bannerView.OnAdOpening += new EventHandler<EventArgs>(this.HandleAdOpened);
                 this.bannerView.OnAdClosed += new EventHandler<EventArgs>(this.HandleAdClosed);
                 this.bannerView.OnAdLeavingApplication += new EventHandler<EventArgs>(this.HandleAdLeftApplication);
                 this.bannerView.LoadAd(request);

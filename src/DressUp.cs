@@ -501,8 +501,7 @@ public class DressUp : BaseMenu
 
     public void OnTaskListClose()
     {
-        // Plays the same forward rotation as opening does.
-        tasklistButton.GetComponent<TransitionRotate>().playForward();
+        tasklistButton.GetComponent<TransitionRotate>().playReverse();
         taskPopup.SetActive(false);
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.click);
     }

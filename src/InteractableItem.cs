@@ -517,13 +517,13 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             if (GameManager.Instance.currentLevelName == "Firstlevel")
             {
                 gameObject.GetComponent<TransitionRotate>().playForward();
-                // Invoke calls still run on an inactive object, so WaitForDeactive runs after the
-                // item is hidden.
+                // Unity schedules no Invoke on an inactive object, so WaitForDeactive is scheduled
+                // before the item is hidden; once scheduled it still runs.
+                Invoke("WaitForDeactive", 0.2f);
                 gameObject.SetActive(false);
                 SoundManager.Instance.Play_OneShot(SoundManager.Instance.sparkles);
                 GameManager.Instance.particle();
                 itemActiveOnCollision.GetComponent<TransitionRotate>().playForward();
-                Invoke("WaitForDeactive", 0.2f);
             }
             if(GameManager.Instance.currentLevelNameId == "StickMiniGames")
             {
@@ -581,11 +581,10 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
         if (other.name == itemToRub.name && actionOnItem == ActionOnItem.DragRubExit)
         {
             isRubbing = true;
-            // InvokeRepeating is started again on every physics step the item stays on the target,
-            // and nothing here cancels earlier schedules until exit or a full bar. Each
-            // overlapping schedule calls StartFillingBar, so the bar can fill faster the longer
-            // the rub lasts.
-            InvokeRepeating("StartFillingBar", 0, timeToCompleteRubbing);
+            // The fill schedule is started once per rub, not on every physics step, so the bar
+            // fills at one steady rate until exit or a full bar cancels it.
+            if (!IsInvoking("StartFillingBar"))
+                InvokeRepeating("StartFillingBar", 0, timeToCompleteRubbing);
 
             if (transform.name == "Hair")
             {

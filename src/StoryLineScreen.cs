@@ -55,6 +55,7 @@ public class StoryLineScreen : BaseMenu
             case 3:
                 // The slide voice-over is stopped so it does not carry over into the map screen.
                 SoundManager.Instance.oneshot.Stop();
+                this.CancelInvoke("PushMapScreen");
                 MenuManager.Instance.PushMenu(GameManager.GameState.MapScreen);
                 break;
         }

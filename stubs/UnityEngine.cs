@@ -235,7 +235,14 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeatRate = repeatRate }); }
+        /// <summary>As in Unity, nothing is scheduled while the object is inactive; a scheduled call still runs after it is hidden.</summary>
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            if (gameObject.activeInHierarchy)
+                Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeatRate = repeatRate });
+        }
+
+        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
 
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 
