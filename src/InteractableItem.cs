@@ -208,7 +208,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
         if (actionOnItem != ActionOnItem.DragSubMenuAppear)
         {
 
-            Vector3 aa = GetComponent<RectTransform>().localPosition;
             // Every drag ends with the item back at its start position, so only the trigger
             // handlers that fired during the drag leave a lasting effect.
             GetComponent<RectTransform>().position = startPosition;
@@ -342,7 +341,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             {
                 other.transform.GetChild(0).gameObject.SetActive(true);
                 transform.GetChild(0).GetComponent<Image>().enabled = false;
-                Vector3 aa = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
             }
 
@@ -419,7 +417,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 other.gameObject.GetComponent<TransitionMove>().playForward();
                 BoyTreatmentScript.Instance.isBlur = true;
                 BoyTreatmentScript.Instance.blurArrow.gameObject.SetActive(false);
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
             }
             if (transform.name == "IceCube")
@@ -430,7 +427,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 transform.gameObject.SetActive(false);
                 other.gameObject.SetActive(false);
                 BoyTreatmentScript.Instance.icecubefunc();
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
             }
             if (transform.name == "TwizerBtn")
@@ -443,7 +439,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 BoyTreatmentScript.Instance.twizerArrow.gameObject.SetActive(false);
                 transform.GetChild(0).GetComponent<Image>().enabled = true;
                 BoyTreatmentScript.Instance.isTwizer = true;
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
             }
             if (transform.name == "XrayBtn")
@@ -451,7 +446,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 other.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                 BoyTreatmentScript.Instance.xRayfunc();
                 BoyTreatmentScript.Instance.xrayArrow.gameObject.SetActive(false);
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
             }
         }
@@ -462,20 +456,17 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             isItemInstantiated = true;
            if(transform.name == "Accessories")
             {
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
                 RoomDecorate.Instance.afteraccessoriescomplete();
             }
             if (transform.name == "BoxDrag")
             {
                 RoomDecorate.Instance.afterboxcomplete();
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
             }
             if (transform.name == "Rug")
             {
 
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
                 LastScene.Instance.rugshow();
                 LastScene.Instance.rugArrow.SetActive(false);
@@ -487,7 +478,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                
                 LastScene.Instance.GuittershowFunc();
                 LastScene.Instance.guittarMain.GetComponent<Image>().enabled = true;
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
                 LastScene.Instance.GuittarArrow.SetActive(false);
                 other.GetComponent<BoxCollider2D>().enabled = false;
@@ -496,7 +486,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             }
             if (transform.name == "Light")
             {
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
                 gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
                 isItemInstantiated = false;
@@ -505,7 +494,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
             }
             if (transform.name == "Bucket")
             {
-                Vector3 a = GetComponent<RectTransform>().localPosition;
                 GetComponent<RectTransform>().position = startPosition;
                 gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 1);
                 isItemInstantiated = false;
