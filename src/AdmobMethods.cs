@@ -39,21 +39,21 @@ public class AdmobMethods : BaseAdNetwork
             case eAdsType.BANNER:
                 AdsManager.LogDebug("AdMob >> InitNetwork Banner");
                 this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, position);
-                this.bannerView.OnAdLoaded += new EventHandler<EventArgs>(this.HandleAdLoaded);
-                this.bannerView.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(this.HandleAdFailedToLoad);
-                this.bannerView.OnAdOpening += new EventHandler<EventArgs>(this.HandleAdOpened);
-                this.bannerView.OnAdClosed += new EventHandler<EventArgs>(this.HandleAdClosed);
-                this.bannerView.OnAdLeavingApplication += new EventHandler<EventArgs>(this.HandleAdLeftApplication);
+                this.bannerView.OnAdLoaded += this.HandleAdLoaded;
+                this.bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
+                this.bannerView.OnAdOpening += this.HandleAdOpened;
+                this.bannerView.OnAdClosed += this.HandleAdClosed;
+                this.bannerView.OnAdLeavingApplication += this.HandleAdLeftApplication;
                 this.bannerView.LoadAd(request);
                 break;
             case eAdsType.INTERSTITIAL:
                 AdsManager.LogDebug("AdMob >> InitNetwork Interstitial");
                 this.interstitialAd = new InterstitialAd(adUnitId);
-                this.interstitialAd.OnAdLoaded += new EventHandler<EventArgs>(this.HandleInterstitialLoaded);
-                this.interstitialAd.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(this.HandleInterstitialFailedToLoad);
-                this.interstitialAd.OnAdOpening += new EventHandler<EventArgs>(this.HandleInterstitialOpened);
-                this.interstitialAd.OnAdClosed += new EventHandler<EventArgs>(this.HandleInterstitialClosed);
-                this.interstitialAd.OnAdLeavingApplication += new EventHandler<EventArgs>(this.HandleInterstitialLeftApplication);
+                this.interstitialAd.OnAdLoaded += this.HandleInterstitialLoaded;
+                this.interstitialAd.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;
+                this.interstitialAd.OnAdOpening += this.HandleInterstitialOpened;
+                this.interstitialAd.OnAdClosed += this.HandleInterstitialClosed;
+                this.interstitialAd.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
                 this.interstitialAd.LoadAd(request);
                 break;
             case eAdsType.VIDEO:
@@ -62,13 +62,13 @@ public class AdmobMethods : BaseAdNetwork
                 // adds the handlers again, so calling it twice would run RewardUSer twice per
                 // reward.
                 this.rewardBasedVideo = RewardBasedVideoAd.Instance;
-                this.rewardBasedVideo.OnAdLoaded += new EventHandler<EventArgs>(this.HandleRewardBasedVideoLoaded);
-                this.rewardBasedVideo.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(this.HandleRewardBasedVideoFailedToLoad);
-                this.rewardBasedVideo.OnAdOpening += new EventHandler<EventArgs>(this.HandleRewardBasedVideoOpened);
-                this.rewardBasedVideo.OnAdStarted += new EventHandler<EventArgs>(this.HandleRewardBasedVideoStarted);
-                this.rewardBasedVideo.OnAdRewarded += new EventHandler<Reward>(this.HandleRewardBasedVideoRewarded);
-                this.rewardBasedVideo.OnAdClosed += new EventHandler<EventArgs>(this.HandleRewardBasedVideoClosed);
-                this.rewardBasedVideo.OnAdLeavingApplication += new EventHandler<EventArgs>(this.HandleRewardBasedVideoLeftApplication);
+                this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
+                this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
+                this.rewardBasedVideo.OnAdOpening += this.HandleRewardBasedVideoOpened;
+                this.rewardBasedVideo.OnAdStarted += this.HandleRewardBasedVideoStarted;
+                this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
+                this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
+                this.rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
                 // The rewarded video takes its unit id in LoadAd, not in a constructor.
                 this.rewardBasedVideo.LoadAd(request, this.androidID);
                 break;
@@ -125,7 +125,7 @@ public class AdmobMethods : BaseAdNetwork
 
     public void HandleAdLoaded(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleAdLoaded event received.");
+        MonoBehaviour.print("HandleAdLoaded event received.");
     }
 
     public void HandleAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
@@ -138,12 +138,12 @@ public class AdmobMethods : BaseAdNetwork
 
     public void HandleAdOpened(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleAdOpened event received");
+        MonoBehaviour.print("HandleAdOpened event received");
     }
 
     private void HandleAdClosing(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleAdClosing event received");
+        MonoBehaviour.print("HandleAdClosing event received");
     }
 
     public void HandleAdClosed(object sender, EventArgs args)
@@ -174,7 +174,7 @@ public class AdmobMethods : BaseAdNetwork
 
     private void HandleInterstitialClosing(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleInterstitialClosing event received");
+        MonoBehaviour.print("HandleInterstitialClosing event received");
     }
 
     public void HandleInterstitialClosed(object sender, EventArgs args)
@@ -192,29 +192,29 @@ public class AdmobMethods : BaseAdNetwork
 
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleRewardBasedVideoLoaded event received.");
+        MonoBehaviour.print("HandleRewardBasedVideoLoaded event received.");
         // Video readiness is reported through the same AdsManager call as interstitials.
         AdsManager.SetInterstitialAdReady(this.configuration.showThisAdAt, this.GetAdNetworkInfo());
     }
 
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        MonoBehaviour.print((object)("HandleRewardBasedVideoFailedToLoad event received with message: " + args.Message));
+        MonoBehaviour.print("HandleRewardBasedVideoFailedToLoad event received with message: " + args.Message);
     }
 
     public void HandleRewardBasedVideoOpened(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleRewardBasedVideoOpened event received");
+        MonoBehaviour.print("HandleRewardBasedVideoOpened event received");
     }
 
     public void HandleRewardBasedVideoStarted(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleRewardBasedVideoStarted event received");
+        MonoBehaviour.print("HandleRewardBasedVideoStarted event received");
     }
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleRewardBasedVideoClosed event received");
+        MonoBehaviour.print("HandleRewardBasedVideoClosed event received");
         // The video is reloaded with the same unit id so the next ShowAd can play one.
         this.rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), this.androidID);
     }
@@ -226,12 +226,12 @@ public class AdmobMethods : BaseAdNetwork
         this.RewardUSer();
         string type = args.Type;
         double amount = args.Amount;
-        MonoBehaviour.print((object)("HandleRewardBasedVideoRewarded event received for " + amount.ToString() + " " + type));
+        MonoBehaviour.print("HandleRewardBasedVideoRewarded event received for " + amount.ToString() + " " + type);
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
     {
-        MonoBehaviour.print((object)"HandleRewardBasedVideoLeftApplication event received");
+        MonoBehaviour.print("HandleRewardBasedVideoLeftApplication event received");
     }
 
     /// <summary>

@@ -36,8 +36,8 @@ public class Store : BaseMenu
         {
             this.adsFreeBtn.SetActive(false);
             this.getItFreeBtn.SetActive(false);
-            ((UnityEngine.Component)this.itemUnlockTimer).gameObject.SetActive(true);
-            ((UnityEngine.Component)this.timerLabel).gameObject.SetActive(true);
+            this.itemUnlockTimer.gameObject.SetActive(true);
+            this.timerLabel.gameObject.SetActive(true);
         }
     }
 
@@ -45,7 +45,7 @@ public class Store : BaseMenu
     {
         get
         {
-            if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null)
+            if (Store.instance == null)
                 Store.instance = UnityEngine.Object.FindObjectOfType<Store>();
             return Store.instance;
         }
@@ -57,7 +57,7 @@ public class Store : BaseMenu
 
     public void CloseBtnCallBack()
     {
-        (((UnityEngine.Component)this.transform.GetChild(0)).GetComponent<TransitionScale>()).playReverse();
+        this.transform.GetChild(0).GetComponent<TransitionScale>().playReverse();
         // The 0.5 s delay lets the reverse scale transition play before the menu is popped.
         this.Invoke("PopStoreMenu", 0.5f);
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.click);

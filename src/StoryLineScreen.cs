@@ -23,7 +23,7 @@ public class StoryLineScreen : BaseMenu
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.scene1);
         this.previousStoryGO.SetActive(false);
-        ((UnityEngine.Component)this.bg).gameObject.SetActive(true);
+        this.bg.gameObject.SetActive(true);
         this.ShowStory1();
     }
 
